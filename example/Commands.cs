@@ -65,6 +65,12 @@ public static class Commands
 		Frames(1);
 	}
 
+	private static string Path(Component component)
+	{
+		Transform parent = component.transform.parent;
+		return (parent == null ? "" : parent.gameObject.name + "/") + component.name;
+	}
+
 	public static void Show()
 	{
 		GameObject manager = GameObject.Find("GameManager");
@@ -83,13 +89,13 @@ public static class Commands
 		}
 		Console.WriteLine("panels" + active);
 		foreach (UILabel label in (UILabel[])UnityEngine.Object.FindObjectsOfType(typeof(UILabel))) {
-			Console.WriteLine("label " + label.name + ": " + label.text);
+			Console.WriteLine("label " + Path(label) + ": " + label.text);
 		}
 		foreach (UISprite sprite in (UISprite[])UnityEngine.Object.FindObjectsOfType(typeof(UISprite))) {
-			Console.WriteLine("sprite " + sprite.name + ": " + sprite.spriteName);
+			Console.WriteLine("sprite " + Path(sprite) + ": " + sprite.spriteName);
 		}
 		foreach (UISlider slider in (UISlider[])UnityEngine.Object.FindObjectsOfType(typeof(UISlider))) {
-			Console.WriteLine("slider " + slider.name + ": " + slider.sliderValue.ToString("0.00"));
+			Console.WriteLine("slider " + Path(slider) + ": " + slider.sliderValue.ToString("0.00"));
 		}
 		foreach (InvEquipment equipment in (InvEquipment[])UnityEngine.Object.FindObjectsOfType(typeof(InvEquipment))) {
 			foreach (InvGameItem item in equipment.equippedItems) {

@@ -67,7 +67,7 @@ public static class Levels
 	private static GameObject Bar(string name, GameObject parent)
 	{
 		GameObject bar = Make(name, parent);
-		bar.AddComponent<UISlider>();
+		bar.AddComponent<UISlider>().sliderValue = 0f;
 		return bar;
 	}
 
@@ -212,7 +212,8 @@ public static class Levels
 		Button("MoreAppsButton", click.grid, root, "MoreApp");
 		Button("WhatsAppButton", click.grid, root, "shareButtonWhatsApp");
 		Button("ShareButton", click.grid, root, "shareButtonCommon");
-		menuBack.RateDialogBox = Make("RateDialog", menu);
+		// The rate dialog stands beside the menu, so that showing the menu again does not show it.
+		menuBack.RateDialogBox = Make("RateDialog", root);
 		Button("RateLaterButton", menuBack.RateDialogBox, menu, "RateLaterButton");
 		Button("RateNowButton", menuBack.RateDialogBox, menu, "ShowRateLink");
 		menuBack.RateDialogBox.SetActiveRecursively(false);

@@ -296,7 +296,7 @@ public class JobTests : GameTest
 		string log = Log();
 		Assert.Contains("Flurry StartSession(", log);
 		Assert.Contains("Flurry LogEvent(", log);
-		Run("frames 60\nclick RateButton\nkey escape");
+		Run("frames 60\nkey escape");
 		Assert.Contains("Flurry EndSession()", Log());
 	}
 

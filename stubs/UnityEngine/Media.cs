@@ -46,12 +46,12 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		internal bool inView;
-		private Material sharedMaterial;
+		private Material materialInstance;
 
 		public Material material {
 			get {
-				if (sharedMaterial == null) sharedMaterial = new Material();
-				return sharedMaterial;
+				if (materialInstance == null) materialInstance = new Material();
+				return materialInstance;
 			}
 		}
 	}

@@ -104,6 +104,7 @@ public class RuleTests : GameTest
 		Run("swipe down");
 		RunTo(85f);
 		Assert.Equal(GameState.GameRunning, Main.gameState);
+		Assert.True(Pool._obstaclePoolArr[0].transform.FindChild("SlideBar").gameObject.collider.isTrigger);
 		Run("swipe right\nswipe right");
 		RunTo(200f);
 		Assert.Equal(GameState.GameOver, Main.gameState);

@@ -105,8 +105,9 @@ public static class Levels
 		for (int i = 0; i < pool._obstaclePoolArr.Length; i++) {
 			GameObject obstacle = Make("Obstacle" + i, null);
 			if (i == 0 || i == 3 || i == 6) {
-				Box(Make("SlideBar", obstacle), "SlideOb", new Vector3(4f, 2f, 0.5f), new Vector3(0f, 2f, 0f), false);
-				obstacle.transform.FindChild("SlideBar").gameObject.AddComponent<SlidingObstacleTriggerScript>();
+				GameObject bar = Make("SlideBar", obstacle);
+				Box(bar, "SlideOb", new Vector3(4f, 2f, 0.5f), new Vector3(0f, 2f, 0f), false);
+				bar.AddComponent<SlidingObstacleTriggerScript>();
 			} else {
 				Box(Make("Log", obstacle), "Obstacles", new Vector3(4f, 0.2f, 0.2f), new Vector3(0f, 0.1f, 0f), false);
 			}

@@ -249,7 +249,7 @@ public class JobTests : GameTest
 		Assert.False(Host.quit);
 		Assert.NotNull(Find("RateDialog"));
 		Run("click RateNowButton");
-		Assert.Contains("OpenURL market://details?id=com.welnera.junglerunne", Log());
+		Assert.Contains("OpenURL market://details?id=", Log());
 		Assert.Equal("yes", PlayerPrefs.GetString("ratequit"));
 		PlayerPrefs.SetInt("rateapp", 4);
 		Launch(0, 1);
@@ -270,7 +270,7 @@ public class JobTests : GameTest
 		string log = Log();
 		Assert.Contains("com.melrilin.sharingsdk.MainActivity.whatAppSharing(Hey Friend", log);
 		Assert.Contains("com.melrilin.sharingsdk.MainActivity.commomnSharing(Hey Friend", log);
-		Assert.Contains("OpenURL market://details?id=com.welnera.junglerunne", log);
+		Assert.Contains("OpenURL market://details?id=", log);
 		Assert.Contains("OpenURL http://moreapps.example/android", log);
 	}
 

@@ -1,10 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
 /// <summary>
 /// The typed commands: frames, taps on buttons, on-screen buttons, keys, swipes, the app going
-/// to the background, and show, which prints the screen.
+/// to the background, and show, which prints the screen and what stands on the track ahead.
 /// </summary>
 public static class Commands
 {
@@ -25,6 +26,7 @@ public static class Commands
 			GameObject button = GameObject.Find(argument);
 			if (button == null) Console.WriteLine("no active button " + argument);
 			else button.SendMessage("OnClick");
+			Frames(1);
 		} else if (command == "gui") {
 			Host.PressGui(argument);
 			Frames(1);
@@ -105,5 +107,22 @@ public static class Commands
 		if (File.Exists(PlayerPrefs.FileName)) {
 			foreach (string pref in File.ReadAllLines(PlayerPrefs.FileName)) Console.WriteLine("prefs " + pref);
 		}
+		if (player != null) ShowAhead(player);
+	}
+
+	/// <summary>
+	/// Each active object with a collider within the 150 units ahead of the player that the view
+	/// check uses (5 behind), nearest first; the ground segments and the player left out.
+	/// </summary>
+	private static void ShowAhead(GameObject player)
+	{
+		float playerZ = player.transform.position.z;
+		List<Collider> ahead = new List<Collider>();
+		foreach (Collider collider in (Collider[])UnityEngine.Object.FindObjectsOfType(typeof(Collider))) {
+			float z = collider.transform.position.z - playerZ;
+			if (z >= -5f && z <= 150f && collider.gameObject != player && collider.GetComponent<WaypointsScript>() == null) ahead.Add(collider);
+		}
+		ahead.Sort(delegate(Collider a, Collider b) { return Math.Abs(a.transform.position.z - playerZ).CompareTo(Math.Abs(b.transform.position.z - playerZ)); });
+		foreach (Collider collider in ahead) Console.WriteLine("ahead " + collider.name + " " + collider.tag + " " + collider.transform.position);
 	}
 }

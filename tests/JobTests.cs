@@ -13,7 +13,7 @@ public class JobTests : GameTest
 		string log = Log();
 		Assert.Contains("ShowAd(gamestart)", log);
 		Assert.Contains("CloseBannerAd()", log);
-		Run("click PlayButton\nframes 1");
+		Run("click PlayButton");
 		Assert.Null(Find("MainMenu"));
 		Assert.NotNull(Find("GamePlay"));
 		Assert.Equal(GameState.GameRunning, Main.gameState);
@@ -71,6 +71,11 @@ public class JobTests : GameTest
 		Assert.Equal(75.5f, first.transform.position.z);
 		Assert.Equal(104.5f, second.transform.position.z);
 		Assert.NotEqual(first.transform.position.x, second.transform.position.x);
+		string screen = Show();
+		int bar = screen.IndexOf("ahead SlideBar SlideOb " + first.transform.position);
+		Assert.InRange(bar, 0, screen.IndexOf("ahead Log Obstacles " + second.transform.position));
+		Assert.DoesNotContain("ahead Segment", screen);
+		Assert.DoesNotContain("ahead Player", screen);
 		int coins = 0;
 		foreach (GameObject coin in Pool._coinPool) {
 			if (coin.active && coin.transform.position.z < 120f) coins++;
@@ -136,7 +141,7 @@ public class JobTests : GameTest
 		Assert.Null(Find("GamePause"));
 		Run("key escape");
 		Assert.Equal(GameState.GamePaused, Main.gameState);
-		Run("click ResumeButton\nframes 1\nbackground");
+		Run("click ResumeButton\nbackground");
 		Assert.Equal(GameState.GamePaused, Main.gameState);
 	}
 
@@ -144,12 +149,12 @@ public class JobTests : GameTest
 	public void RestartReloadsIntoARunAndHomeToTheMenu()
 	{
 		LaunchRun(1);
-		Run("frames 30\nclick PauseButton\nclick PauseRestartButton\nframes 2");
+		Run("frames 30\nclick PauseButton\nclick PauseRestartButton\nframes 1");
 		Assert.Equal(GameState.GameRunning, Main.gameState);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(Player.position.z < 16f);
 		Assert.NotNull(Find("GamePlay"));
-		Run("click PauseButton\nclick PauseHomeButton\nframes 2");
+		Run("click PauseButton\nclick PauseHomeButton\nframes 1");
 		Assert.Equal(GameState.GameReady, Main.gameState);
 		Assert.NotNull(Find("MainMenu"));
 	}
@@ -158,7 +163,7 @@ public class JobTests : GameTest
 	public void SoundButtonMutesAndTheChoiceLasts()
 	{
 		Launch(0, 1);
-		Run("click PlayButton\nclick PauseButton\nframes 1\nclick PauseSoundButton");
+		Run("click PlayButton\nclick PauseButton\nclick PauseSoundButton");
 		Assert.Equal("mute_button", Find("PauseSoundButton/Background").GetComponent<UISprite>().spriteName);
 		Assert.True(Find("AudioManager").GetComponent<AudioSource>().mute);
 		Launch(0, 1);
@@ -175,7 +180,7 @@ public class JobTests : GameTest
 	{
 		PlayerPrefs.SetInt("COINS", 1200);
 		Launch(0, 1);
-		Run("click ShopButton\nframes 1");
+		Run("click ShopButton");
 		Assert.Equal("1200", Label("TotalCoins"));
 		Assert.Equal("500", Label("MagnetPrice"));
 		Run("click BuyMagnet");
@@ -198,7 +203,7 @@ public class JobTests : GameTest
 		PlayerPrefs.SetInt("COINS", 500);
 		PlayerPrefs.SetInt("TUTORIAL", 1);
 		Launch(0, 1);
-		Run("click ShopButton\nframes 1\nclick BuyShield\nclick ShopHomeButton\nclick PlayButton");
+		Run("click ShopButton\nclick BuyShield\nclick ShopHomeButton\nclick PlayButton");
 		PlacePowerUp("Shield");
 		Run("frames 2\nframes 330");
 		Assert.Equal(PlayerState.Invincible, Main.playerState);

@@ -13,7 +13,7 @@ public class RuleTests : GameTest
 		PlayerPrefs.SetInt("SHIELD", 4);
 		PlayerPrefs.SetInt("COINS", 2499);
 		Launch(0, 1);
-		Run("click ShopButton\nframes 1");
+		Run("click ShopButton");
 		Assert.Equal("2500", Label("ShieldPrice"));
 		Run("click BuyShield");
 		Assert.Equal(4, PlayerPrefs.GetInt("SHIELD"));

@@ -81,9 +81,11 @@ public class ClickManagerScript : MonoBehaviour {
 		// Any stored value other than "off", including an unset key, counts as sound on.
 		if(PlayerPrefs.GetString("sound").Equals("off")){
 			bg.spriteName="mute_button";
+			PauseSoundBtnBg.spriteName="mute_button";
 			StopSound();	
 		}else{
 			bg.spriteName="sound_button";
+			PauseSoundBtnBg.spriteName="sound_button";
 			StartSound();
 		}
 	}

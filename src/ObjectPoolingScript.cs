@@ -91,8 +91,7 @@ public class ObjectPoolingScript : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Returns the first inactive obstacle. If all are active, i ends equal to Length and the
-		/// indexing throws.
+		/// Returns the first inactive obstacle, or null when every obstacle is active.
 		/// </summary>
 		private GameObject SelectFromPool()
 		{
@@ -102,11 +101,14 @@ public class ObjectPoolingScript : MonoBehaviour
 								break;
 						}
 				}
-				return _obstaclePoolArr[i];
+				return i < _obstaclePoolArr.Length ? _obstaclePoolArr[i] : null;
 		}
 
 		private void SetObjectInScene(GameObject _gObj, Vector3 _pos)
 		{
+				if (_gObj == null) {
+						return;
+				}
 				// Choose a new lane before the offset below reads _numIdx.
 				FetchPreviousIndex(_gObj);
 				_gObj.transform.position = _pos + new Vector3(_obstaclePos[_numIdx], 0f, 0f);
@@ -146,12 +148,14 @@ public class ObjectPoolingScript : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Keeps drawing random indices until one is inactive, so it never returns while every
-		/// power-up is active.
+		/// Keeps drawing random indices until one is inactive; null when every power-up is active.
 		/// </summary>
 		private GameObject SelectPowerUpsFromPool()
 		{
 				int i;
+				if (!Array.Exists(_powerUpsPoolArr, delegate(GameObject power) { return !power.active; })) {
+						return null;
+				}
 				for (i = UnityEngine.Random.Range(0, _powerUpsPoolArr.Length); _powerUpsPoolArr[i].active; i = UnityEngine.Random.Range(0, _powerUpsPoolArr.Length)) {
 				}
 				return _powerUpsPoolArr[i];
@@ -164,6 +168,9 @@ public class ObjectPoolingScript : MonoBehaviour
 
 		private void PlaceObjectAtPoint(GameObject _gObj, Vector3 _pos)
 		{
+				if (_gObj == null) {
+						return;
+				}
 				_gObj.transform.position = _pos;
 				_gObj.SetActiveRecursively(true);
 		}
@@ -175,6 +182,9 @@ public class ObjectPoolingScript : MonoBehaviour
 
 		private void PlaceRotatedObjectAtPoint(GameObject _gObj, Vector3 _pos, Quaternion _rotation)
 		{
+				if (_gObj == null) {
+						return;
+				}
 				_gObj.transform.position = _pos;
 				_gObj.transform.rotation = _rotation;
 				_gObj.SetActiveRecursively(true);

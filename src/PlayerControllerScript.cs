@@ -59,8 +59,6 @@ public class PlayerControllerScript : MonoBehaviour
 		mainScript = gameMngr.GetComponent<MainScript>();
 		swipeScript = gameMngr.GetComponent<SwipeScript>();
 		isJumping = false;
-		// jumpAnimIdx is still 0 here, so this call sets the jump speed and wrap mode on clip 0.
-		// The clips that PlayJumpAnimation later picks (1 and 2) keep their imported settings.
 		InitializeAnimationSpeeds();
 
 		// The magnet prop is found by a fixed bone path inside the character rig. Renaming any
@@ -116,7 +114,7 @@ public class PlayerControllerScript : MonoBehaviour
 			// Gravity is reset to 100 on landing. This undoes the 500 that a mid-air roll sets for
 			// a fast drop.
 			gravity = 100;
-			moveDirection = new Vector3(moveDirection.x, moveDirection.y, 1.0f * speed);
+			moveDirection = new Vector3(moveDirection.x, 0, 1.0f * speed);
 			if (Input.GetButton("Jump") || swipeScript.swipeDirection == SwipeDirection.UP)
 			{
 				moveDirection.y = jumpHeight;
@@ -234,7 +232,7 @@ public class PlayerControllerScript : MonoBehaviour
 			{
 
 				// While rolling, the slide obstacle is turned into a trigger so the controller
-				// passes through it. This changes that obstacle for good.
+				// passes through it, until its SlidingObstacleTriggerScript sets it solid again.
 				hit.collider.isTrigger = true;
 			}
 			else
@@ -354,8 +352,10 @@ public class PlayerControllerScript : MonoBehaviour
 	/// </summary>
 	void InitializeAnimationSpeeds()
 	{
-		_character.animation[_animationClip[jumpAnimIdx].name].speed = jumpAnimSpeed;
-		_character.animation[_animationClip[jumpAnimIdx].name].wrapMode = WrapMode.ClampForever;
+		_character.animation[_animationClip[1].name].speed = jumpAnimSpeed;
+		_character.animation[_animationClip[1].name].wrapMode = WrapMode.ClampForever;
+		_character.animation[_animationClip[2].name].speed = jumpAnimSpeed;
+		_character.animation[_animationClip[2].name].wrapMode = WrapMode.ClampForever;
 
 
 		_character.animation[_animationClip[4].name].speed = rollAnimSpeed;

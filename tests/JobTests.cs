@@ -81,6 +81,12 @@ public class JobTests : GameTest
 			if (coin.active && coin.transform.position.z < 120f) coins++;
 		}
 		Assert.Equal(5, coins);
+		ObjectPoolingScript pool = Pool;
+		foreach (GameObject obstacle in pool._obstaclePoolArr) obstacle.SetActiveRecursively(true);
+		foreach (GameObject power in pool._powerUpsPoolArr) power.SetActiveRecursively(true);
+		pool.SelectAndPlaceObstacles(2, new Vector3(0f, 0f, 3000f));
+		Assert.Equal(75.5f, first.transform.position.z);
+		Assert.True(System.Threading.Tasks.Task.Run(delegate { pool.SelectAndPlacePowerUps(new Vector3(0f, 0f, 3000f)); }).Wait(2000));
 	}
 
 	[Fact]

@@ -8,14 +8,14 @@ public class AdunionIns
 {
 	private AndroidJavaClass mAdUnionCls;
 	
-	private static AdunionIns mInstrance = null;
+	private static AdunionIns mInstance = null;
 	public static AdunionIns Instance {
 		get
         {
-            if (mInstrance == null) {
-                mInstrance = new AdunionIns();
+            if (mInstance == null) {
+                mInstance = new AdunionIns();
             }
-            return mInstrance;
+            return mInstance;
         }
 	}
 	public void InitAdunionInsCs()

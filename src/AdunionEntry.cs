@@ -34,7 +34,7 @@ public class AdunionEntry : MonoBehaviour {
 			AdunionIns.Instance.ShowFullScreenAdCs("gamedefault");
 		}
 		if(GUILayout.Button("Show banner ad",GUILayout.Height(80.0f), GUILayout.Width(Screen.width))){
-			AdunionIns.Instance.ShowBannerAdCs((int)AdUnionBannerPos.POS_LEFT_BOTTOM);
+			AdunionIns.Instance.ShowBannerAdCs(AdUnionBannerPos.POS_LEFT_BOTTOM);
 		}
 		GUILayout.Label("Joymeng adunion for unity.");
 	}

@@ -12,7 +12,7 @@ public class GamePlayBackHandleScript : MonoBehaviour {
 	void Start () {
 		clickManager.invisibleProgressPowerImage();
 		clickManager.invisibleSecondProgressPowerImage();
-		AdunionIns.Instance.ShowBannerAdCs((int)AdUnionBannerPos.POS_MID_BOTTOM);
+		AdunionIns.Instance.ShowBannerAdCs(AdUnionBannerPos.POS_MID_BOTTOM);
 	}
 	
 	// Update is called once per frame

@@ -35,7 +35,7 @@ public class MainMenuBackHandleScript : MonoBehaviour {
 		if(Input.GetKey("escape")){
 			// Shows the rate dialog when the exit count is even and non-zero and the player has
 			// not rated; e.g. counts 2 and 4 show it, 1 and 3 quit.
-			if(PlayerPrefs.GetInt("rateapp")%(int)2==0 && PlayerPrefs.GetInt("rateapp")!=0 && (!PlayerPrefs.GetString("ratequit").Equals("yes"))){
+			if(PlayerPrefs.GetInt("rateapp")%2==0 && PlayerPrefs.GetInt("rateapp")!=0 && (!PlayerPrefs.GetString("ratequit").Equals("yes"))){
 					if(backValue){
 					backValue=false;
 					int temp=PlayerPrefs.GetInt("rateapp")+1;

@@ -122,7 +122,7 @@ public class ObjectPoolingScript : MonoBehaviour
 		public void SelectAndPlaceCoins(int quantity, Vector3 coinPos, float zDist)
 		{
 				for (int i = 0; i < quantity; i++) {
-						ActivateCoins(coinPos + new Vector3(0f, 1f, (zDist + 1f - (float)quantity) / 2f - zDist / (float)quantity * (float)i));
+						ActivateCoins(coinPos + new Vector3(0f, 1f, (zDist + 1f - quantity) / 2f - zDist / quantity * i));
 				}
 		}
 
@@ -143,7 +143,7 @@ public class ObjectPoolingScript : MonoBehaviour
 				}
 				for (int i = 0; i < quantity; i++) {
 						GameObject gObj = SelectFromPool();
-						SetObjectInScene(gObj, _obsPos + new Vector3(0f, 0f, (float)num * (15f + num2) * (float)i - (15f + num2)));
+						SetObjectInScene(gObj, _obsPos + new Vector3(0f, 0f, num * (15f + num2) * i - (15f + num2)));
 				}
 		}
 

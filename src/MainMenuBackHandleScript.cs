@@ -38,13 +38,11 @@ public class MainMenuBackHandleScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("rateapp")%2==0 && PlayerPrefs.GetInt("rateapp")!=0 && (!PlayerPrefs.GetString("ratequit").Equals("yes"))){
 					if(backValue){
 					backValue=false;
-					int temp=PlayerPrefs.GetInt("rateapp")+1;
-					PlayerPrefs.SetInt("rateapp",temp);
+					PlayerPrefs.SetInt("rateapp",PlayerPrefs.GetInt("rateapp")+1);
 					RateDialogBox.SetActiveRecursively(true);
 				}
 			}else if(backValue){
-				int temp=PlayerPrefs.GetInt("rateapp")+1;
-				PlayerPrefs.SetInt("rateapp",temp);
+				PlayerPrefs.SetInt("rateapp",PlayerPrefs.GetInt("rateapp")+1);
 				backValue=false;
 				clickManager.mNerdFlurry.EndSession();
 				AdunionIns.Instance.DestroyAdsCs();

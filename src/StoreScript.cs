@@ -91,8 +91,7 @@ public class StoreScript : MonoBehaviour {
 	}
 	
 	public void ShowRequiredCoinsForBoost(){
-		int scoreText=purchaseValue.GetSprintTimeLevel()*BoostScoreValue+BoostScoreValue;
-		BoostScoreLabel.text=scoreText.ToString();
+		BoostScoreLabel.text=(purchaseValue.GetSprintTimeLevel()*BoostScoreValue+BoostScoreValue).ToString();
 	}
 	
 	public void DeductCoinsForBoost(){
@@ -105,8 +104,7 @@ public class StoreScript : MonoBehaviour {
 	}
 	
     public void ShowRequiredCoinsForCoindoubler(){
-		int scoreText=purchaseValue.GetCoinDoubleTimeLevel()*CoinDoublerScoreValue+CoinDoublerScoreValue;
-		CoinDoublerScoreLabel.text=scoreText.ToString();
+		CoinDoublerScoreLabel.text=(purchaseValue.GetCoinDoubleTimeLevel()*CoinDoublerScoreValue+CoinDoublerScoreValue).ToString();
 	}
 	
 	public void DeductCoinsForCoindoubler(){
@@ -117,8 +115,7 @@ public class StoreScript : MonoBehaviour {
 	}
 	
 	public void ShowRequiredCoinsForMagnet(){
-		int scoreText=purchaseValue.GetMagnetTimeLevel()*MagnetScoreValue+MagnetScoreValue;
-		MagnetScoreLabel.text=scoreText.ToString();
+		MagnetScoreLabel.text=(purchaseValue.GetMagnetTimeLevel()*MagnetScoreValue+MagnetScoreValue).ToString();
 	}
 	
 	public void DeductCoinsForMagnet(){
@@ -129,8 +126,7 @@ public class StoreScript : MonoBehaviour {
 	}
 	
 	public void ShowRequiredCoinsForMultiplyer(){
-		int scoreText=purchaseValue.GetScoreMultiplierTimeLevel()*MultiplyerScoreValue+MultiplyerScoreValue;
-		MultiplyerScoreLabel.text=scoreText.ToString();
+		MultiplyerScoreLabel.text=(purchaseValue.GetScoreMultiplierTimeLevel()*MultiplyerScoreValue+MultiplyerScoreValue).ToString();
 	}
 	
 	public void DeductCoinsForMultiplyer(){
@@ -154,8 +150,7 @@ public class StoreScript : MonoBehaviour {
 	}
 	
 	public void ShowRequiredCoinsForShield(){
-		int scoreText=purchaseValue.GetShieldTimeLevel()*ShieldScoreValue+ShieldScoreValue;
-		ShieldScoreLabel.text=scoreText.ToString();
+		ShieldScoreLabel.text=(purchaseValue.GetShieldTimeLevel()*ShieldScoreValue+ShieldScoreValue).ToString();
 	}
 	
 	public void DeductCoinsForShield(){
@@ -166,8 +161,7 @@ public class StoreScript : MonoBehaviour {
 	}
 	
 	public void ShowTotalCoins(){
-	  	int temp=scoreScript.GetCoins();
-	  	TotalUserCoins.text=temp.ToString();
+	  	TotalUserCoins.text=scoreScript.GetCoins().ToString();
 	}
 	
 	/*

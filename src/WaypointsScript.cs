@@ -72,7 +72,6 @@ public class WaypointsScript : MonoBehaviour
 								poolingScript.SelectAndPlacePowerUps(_checkPoint.transform.position + new Vector3(_changePlayerPosX[poolingScript._numIdx], 1f, 22f));
 						}
 						poolingScript.CountPowerUpOccurences();
-						int quantity = 2;
 						// Every 7th segment gets the tree and every other 5th gets a coin pattern.
 						// Multiples of both, such as 35, take the tree.
 						if (poolingScript.FetchEmptyLane > 0 && poolingScript.FetchEmptyLane % 7 == 0) {
@@ -80,7 +79,7 @@ public class WaypointsScript : MonoBehaviour
 						} else if (poolingScript.FetchEmptyLane > 0 && poolingScript.FetchEmptyLane % 5 == 0) {
 								poolingScript.PlaceCoinPattern(_checkPoint.transform.position + new Vector3(_changePlayerPosX[poolingScript._numIdx], 0f, 0f), Quaternion.identity);
 						} else {
-								poolingScript.SelectAndPlaceObstacles(quantity, _checkPoint.transform.position);
+								poolingScript.SelectAndPlaceObstacles(2, _checkPoint.transform.position);
 								poolingScript.SelectAndPlaceCoins(5, _checkPoint.transform.position + new Vector3(_changePlayerPosX[UnityEngine.Random.Range(0, 3)], 0f, 0f), 20f);
 						}
 						poolingScript.CountEmptyLane();

@@ -19,14 +19,14 @@ public class MainMenuBackHandleScript : MonoBehaviour {
 	void OnEnable(){
 		// Back presses are ignored for the first second after the menu appears, so a press carried
 		// over from another panel does not quit.
-		StartCoroutine("WaitAndPrint");
+		StartCoroutine("EnableBackAfterDelay");
 	}
 	
 	void OnDisable(){
 		backValue=false;
 	}
 	
-	IEnumerator WaitAndPrint() {
+	IEnumerator EnableBackAfterDelay() {
 	    yield return new WaitForSeconds(1.0f);
 	    backValue = true;
 	}

@@ -132,18 +132,18 @@ public class ObjectPoolingScript : MonoBehaviour
 		/// </summary>
 		public void SelectAndPlaceObstacles(int quantity, Vector3 _obsPos)
 		{
-				int num = 0;
-				float num2 = 0f;
+				int factor = 0;
+				float extraGap = 0f;
 				if (quantity == 3) {
-						num = 1;
-						num2 = 1.5f;
+						factor = 1;
+						extraGap = 1.5f;
 				} else if (quantity == 2) {
-						num = 2;
-						num2 = -0.5f;
+						factor = 2;
+						extraGap = -0.5f;
 				}
 				for (int i = 0; i < quantity; i++) {
 						GameObject gObj = SelectFromPool();
-						SetObjectInScene(gObj, _obsPos + new Vector3(0f, 0f, num * (15f + num2) * i - (15f + num2)));
+						SetObjectInScene(gObj, _obsPos + new Vector3(0f, 0f, factor * (15f + extraGap) * i - (15f + extraGap)));
 				}
 		}
 
@@ -245,11 +245,11 @@ public class ObjectPoolingScript : MonoBehaviour
 		/// </summary>
 		private void FetchPreviousIndex(GameObject _gObject)
 		{
-				int num = 0;
+				int previousIdx = 0;
 				do {
-						num = _numIdx;
+						previousIdx = _numIdx;
 						_numIdx = UnityEngine.Random.Range(0, 3);
-				} while (_numIdx == num);
+				} while (_numIdx == previousIdx);
 		}
 
 		public void CountPowerUpOccurences()

@@ -15,19 +15,19 @@ public class TextureScript : MonoBehaviour
 
 		private void Update()
 		{
-				int num;
+				int textureIdx;
 				if (textures.Length == 0) {
 						return;
 				}
 				// Advances 0.01 per frame rather than using deltaTime. With a 0.33 interval, each
 				// texture lasts about 33 frames.
-				num = (int)(calcTime / changeInterval);
-				num %= textures.Length;
-				renderer.material.mainTexture = textures[num];
+				textureIdx = (int)(calcTime / changeInterval);
+				textureIdx %= textures.Length;
+				renderer.material.mainTexture = textures[textureIdx];
 				// The object is deactivated as soon as the last frame is shown; OnEnable restarts
 				// the sequence from 0.
-				if (num == textures.Length - 1) {
-						num = 0;
+				if (textureIdx == textures.Length - 1) {
+						textureIdx = 0;
 						gameObject.SetActiveRecursively(false);
 				}
 				calcTime += 0.01f;

@@ -22,7 +22,7 @@ public class PowerViewScript : MonoBehaviour
 		{
 				if (mainScript.gameState == GameState.GameRunning) {
 						// 500 degrees per second around the y axis.
-						transform.Rotate(customRotVec * 500f * UnityEngine.Time.deltaTime);
+						transform.Rotate(customRotVec * 500f * Time.deltaTime);
 						if (mainScript.playerState == PlayerState.Ordinary && mainScript.playerStateTwo == PlayerState.Ordinary) {
 								gameObject.active = false;
 						}

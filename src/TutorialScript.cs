@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class TutorialScript : MonoBehaviour
@@ -45,6 +44,6 @@ public class TutorialScript : MonoBehaviour
 				mainScript.deactiveRight();
 				mainScript.deactiveRoll();
 				// Each tutorial prefab removes itself after showing one hint.
-				UnityEngine.Object.Destroy(gameObject);
+				Destroy(gameObject);
 		}
 }

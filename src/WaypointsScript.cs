@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -28,7 +27,7 @@ public class WaypointsScript : MonoBehaviour
 						StartTutorial();
 				}
 				// A power-up appears every 7, 14, 21, 28 or 35 segments, chosen once per segment.
-				powerUpTime = 7 * UnityEngine.Random.Range(1, 6);
+				powerUpTime = 7 * Random.Range(1, 6);
 		}
 
 		/// <summary>
@@ -80,7 +79,7 @@ public class WaypointsScript : MonoBehaviour
 								poolingScript.PlaceCoinPattern(_checkPoint.transform.position + new Vector3(_changePlayerPosX[poolingScript._numIdx], 0f, 0f), Quaternion.identity);
 						} else {
 								poolingScript.SelectAndPlaceObstacles(2, _checkPoint.transform.position);
-								poolingScript.SelectAndPlaceCoins(5, _checkPoint.transform.position + new Vector3(_changePlayerPosX[UnityEngine.Random.Range(0, 3)], 0f, 0f), 20f);
+								poolingScript.SelectAndPlaceCoins(5, _checkPoint.transform.position + new Vector3(_changePlayerPosX[Random.Range(0, 3)], 0f, 0f), 20f);
 						}
 						poolingScript.CountEmptyLane();
 				}

@@ -156,8 +156,9 @@ public class ObjectPoolingScript : MonoBehaviour
 				if (!Array.Exists(_powerUpsPoolArr, delegate(GameObject power) { return !power.active; })) {
 						return null;
 				}
-				for (i = UnityEngine.Random.Range(0, _powerUpsPoolArr.Length); _powerUpsPoolArr[i].active; i = UnityEngine.Random.Range(0, _powerUpsPoolArr.Length)) {
-				}
+				do {
+						i = UnityEngine.Random.Range(0, _powerUpsPoolArr.Length);
+				} while (_powerUpsPoolArr[i].active);
 				return _powerUpsPoolArr[i];
 		}
 

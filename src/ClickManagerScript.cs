@@ -41,7 +41,7 @@ public class ClickManagerScript : MonoBehaviour {
 	private string shareWhatsApp="Hey Friend Download This Awesome 3d Jungle Runner Game Free  Click Here :-    https://play.google.com/store/apps/details?id=com.welnera.junglerunne";
 	private string shareCommon="Hey Friend Download This Awesome 3d Jungle Runner Game Free  Click Here :-     https://play.google.com/store/apps/details?id=com.welnera.junglerunne";
 	private string FLURRY_API_KEY = "YOUR_FLURRY_API_KEY";
-	private bool shareButtonBool ;
+	private bool settingsDrawerOpen ;
 	
 	public static AndroidJavaObject mCurrentActivity = null;
 	public static AndroidJavaClass mShareContext;
@@ -124,15 +124,15 @@ public class ClickManagerScript : MonoBehaviour {
 	
 		// Toggles the settings drawer between its open and closed positions; the flag must flip
 		// with each tween or the next click repeats the same move.
-		if(!shareButtonBool)
+		if(!settingsDrawerOpen)
 		{
 			TweenPosition.Begin (bgGrid.gameObject, 0.5f, new Vector3(0, 21.81496f, 0) );
 			TweenPosition.Begin (grid.gameObject, 0.5f, new Vector3(0, 21.81496f, 0) );
-			shareButtonBool=true;
+			settingsDrawerOpen=true;
 		}else{
 			TweenPosition.Begin (bgGrid.gameObject, 0.5f, new Vector3(0, -137.095f, 0) );
 			TweenPosition.Begin (grid.gameObject, 0.5f, new Vector3(0, -137.095f, 0) );
-			shareButtonBool=false;
+			settingsDrawerOpen=false;
 		}
 	}
 	void SoundClickBtn(){

@@ -110,7 +110,7 @@ public class ObjectPoolingScript : MonoBehaviour
 						return;
 				}
 				// Choose a new lane before the offset below reads _numIdx.
-				FetchPreviousIndex(_gObj);
+				ChooseNewLane(_gObj);
 				_gObj.transform.position = _pos + new Vector3(_obstaclePos[_numIdx], 0f, 0f);
 				_gObj.SetActiveRecursively(true);
 		}
@@ -244,7 +244,7 @@ public class ObjectPoolingScript : MonoBehaviour
 		/// Draws lanes 0 to 2 until one differs from the previous lane, so two consecutive
 		/// obstacles never share a lane. The parameter is not read.
 		/// </summary>
-		private void FetchPreviousIndex(GameObject _gObject)
+		private void ChooseNewLane(GameObject _gObject)
 		{
 				int previousIdx = 0;
 				do {

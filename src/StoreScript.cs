@@ -30,7 +30,7 @@ public class StoreScript : MonoBehaviour {
 	private UISlider sliderCoindoubler;
 	private UISlider sliderMultiplyer;
 	private UISlider sliderShield;
-	private UISlicedSprite DulFacebookBtn;
+	private UISlicedSprite FacebookBtnBg;
 	
 	private int BoostScoreValue;
 	private int CoinDoublerScoreValue;
@@ -68,10 +68,10 @@ public class StoreScript : MonoBehaviour {
 		ShowRequiredCoinsForMultiplyer();
 		ShowRequiredCoinsForShield();
 	    	    
-		DulFacebookBtn=Facebook_button.transform.FindChild("Background").gameObject.GetComponent<UISlicedSprite>();	
+		FacebookBtnBg=Facebook_button.transform.FindChild("Background").gameObject.GetComponent<UISlicedSprite>();	
 		if(PlayerPrefs.GetInt("FacebookButton")==1){
 			Facebooklabel.text="Already a Fan";
-			DulFacebookBtn.spriteName="like_grayscale"; 
+			FacebookBtnBg.spriteName="like_grayscale"; 
 		}
 	
 	}
@@ -144,7 +144,7 @@ public class StoreScript : MonoBehaviour {
 			ShowTotalCoins();
 			Facebooklabel.text="Already a Fan";
 			Application.OpenURL("https://www.facebook.com/examplegamestudio");
-			DulFacebookBtn.spriteName="like_grayscale"; 
+			FacebookBtnBg.spriteName="like_grayscale"; 
 			PlayerPrefs.SetInt("FacebookButton",1);
 		}
 	}
